@@ -8,6 +8,7 @@ using Egg.Messages;
 /// language instead.
 /// </summary>
 public class OnlyInNorwegian : MonoBehaviour {
+	[SerializeField]
 	private bool negate;
 
 	void Awake()

@@ -112,7 +112,7 @@ namespace Egg.Characters {
         public static readonly CharacterStates ClubGuyThrowUpToLoop = new CharacterStates(605, "ThrowUpToLoop", CharacterID.ClubGuy);
         public static readonly CharacterStates ClubGuyAttackDown = new CharacterStates(606, "AttackDown", CharacterID.ClubGuy);
         public static readonly CharacterStates ClubGuyAttackDownAngry = new CharacterStates(607, "AttackDownAngry", CharacterID.ClubGuy);
-        public static readonly CharacterStates ClubGuyGetHit = new CharacterStates(608, "GetHit", CharacterID.PunkerGuy);
+        public static readonly CharacterStates ClubGuyGetHit = new CharacterStates(608, "GetHit", CharacterID.ClubGuy);
 
         /// <summary>
         /// Values are not unique across characters. 600–602 are also used by ClubGuy, so the

@@ -1,0 +1,7 @@
+namespace Egg
+{
+	public interface ITriggerable
+	{
+		void ActivateTrigger();
+	}
+}

@@ -1,0 +1,8 @@
+namespace Egg.Managers
+{
+	public enum Languages
+	{
+		ENG,
+		NOR
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace SollaVik
+{
+	/// <summary>
+	/// Inspector marker: shows the property.
+	/// </summary>
+	public class ExposePropertyAttribute : Attribute
+	{
+	}
+}

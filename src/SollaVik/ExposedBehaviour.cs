@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace SollaVik
+{
+	/// <summary>
+	/// A behaviour whose [ExposeProperty] properties the inspector shows.
+	/// </summary>
+	public class ExposedBehaviour : MonoBehaviour
+	{
+	}
+}

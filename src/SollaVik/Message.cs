@@ -1,0 +1,9 @@
+namespace SollaVik
+{
+	/// <summary>
+	/// Base of every message sent through the Messenger.
+	/// </summary>
+	public class Message
+	{
+	}
+}
