@@ -40,7 +40,7 @@ public static class Program
 		Messenger.AddListener<CTriggerNewPlayerAbility>(m => Console.WriteLine("New ability from " + m.abilityEnemy.name + ": " + m.abilityEnemy.pukeTypeTarget));
 		Messenger.AddListener<CTriggerAbilityEggCrack>(m => Console.WriteLine("The egg cracks open"));
 
-		foreach (GameObject go in new[] { player, pukeTrigger, zone, egg, eggTop, respawner })
+		foreach (GameObject go in new[] { player, pukeTrigger, zone, respawner })
 			go.SetActive(true);
 		Engine.Step(0.1f);
 		Console.WriteLine("Egg animator: TypeLightning=" + abilityEgg.animator.GetBool("TypeLightning"));
@@ -67,7 +67,8 @@ public static class Program
 	}
 
 	/// <summary>
-	/// An inactive object with the components, so each wakes when the level is switched on.
+	/// An object with the components, inactive at the root, so each wakes when the level is switched
+	/// on.
 	/// </summary>
 	private static GameObject Build(string name, Transform parent, params Type[] components)
 	{
@@ -76,6 +77,7 @@ public static class Program
 		go.transform.parent = parent;
 		foreach (Type type in components)
 			typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
+		go.SetActive(parent != null);
 		return go;
 	}
 }

@@ -175,6 +175,7 @@ namespace Egg.Tests
 			GameObject zone = Build("Zone", null);
 			GameObject door = Build("Door", zone.transform, typeof(ActivatedRespawner));
 			Set(door.GetComponent<ActivatedRespawner>(), "awakeActive", true);
+			door.SetActive(false);
 			GameObject secret = Build("Secret", zone.transform, typeof(BoxCollider2D), typeof(SecretTrigger));
 			var trigger = secret.GetComponent<SecretTrigger>();
 			trigger.Circles = Build("Circles", secret.transform);
@@ -187,7 +188,7 @@ namespace Egg.Tests
 			GameObject sparks = Build("Sparks", zone.transform, typeof(ParticleSystem), typeof(ParticleSystemTrigger));
 			GameObject respawner = Build("Respawner", null, typeof(Respawner));
 			respawner.GetComponent<Respawner>().respawnZoneParent = zone.transform;
-			foreach (GameObject go in new[] { zone, secret, sparks, respawner, trigger.Sparcles })
+			foreach (GameObject go in new[] { zone, respawner })
 				go.SetActive(true);
 			var paths = Record<ASecretPathActivated>(m => m.target);
 			Engine.Step(0.1f);
@@ -283,7 +284,7 @@ namespace Egg.Tests
 			terrain.transform.localPosition = new Vector3(1, 0, 0);
 			terrain.GetComponent<Ferr2DT_PathTerrain>().pathPoints.AddRange(new[] { new Vector2(0, 0), new Vector2(4, 0), new Vector2(4, 1), new Vector2(0, 1) });
 			GameObject rider = Build("Rider", null, typeof(BoxCollider2D), typeof(Controller2D));
-			foreach (GameObject go in new[] { belt, terrain, rider })
+			foreach (GameObject go in new[] { belt, rider })
 				go.SetActive(true);
 			Engine.Step(0.5f);
 
@@ -327,7 +328,7 @@ namespace Egg.Tests
 			cam.tag = "MainCamera";
 			cam.transform.position = new Vector3(0, 0, -10);
 			cam.GetComponent<Egg.CameraSystem.CameraController>().target = player.transform;
-			foreach (GameObject go in new[] { root, target, cam })
+			foreach (GameObject go in new[] { root, cam })
 				go.SetActive(true);
 
 			Engine.Step(0.1f);

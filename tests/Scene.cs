@@ -10,7 +10,7 @@ using UnityEngine;
 namespace Egg.Tests
 {
 	/// <summary>
-	/// Each test starts in a fresh scene. Objects are built inactive, so that they wake, as in a
+	/// Each test starts in a fresh scene. Root objects are built inactive, so that they wake, as in a
 	/// loaded scene, once they are switched on with every component and field in place.
 	/// </summary>
 	public abstract class Scene : IDisposable
@@ -35,6 +35,7 @@ namespace Egg.Tests
 			go.transform.parent = parent;
 			foreach (Type type in components)
 				typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
+			go.SetActive(parent != null);
 			return go;
 		}
 
