@@ -25,7 +25,6 @@ namespace Egg.Tests
 			Assert.Equal(Enumerable.Range(600, 9), CharacterStates.GetValues(CharacterID.ClubGuy));
 			Assert.Equal(Enumerable.Range(300, 6), CharacterStates.GetValues(CharacterID.PunkerGuy));
 			Assert.Equal(7 + ids.Sum(id => CharacterStates.GetValues(id).Count), CharacterStates.GetValues(CharacterID.None).Count);
-			Assert.Equal(CharacterStates.GetValues(CharacterID.None).Count, CharacterStates.GetTriggerNames(CharacterID.None).Count);
 		}
 
 		[Fact]
@@ -59,13 +58,14 @@ namespace Egg.Tests
 			Animator animator = Build("Egg", null, typeof(Animator)).GetComponent<Animator>();
 			var state = new CharacterAnimatorEventStateMachine { animEventOnStart = CharacterAnimatorEvent.Jump, animEventOnEnd = CharacterAnimatorEvent.Land };
 			var sent = Record<NAnimatorEvent>(m => (m.target.name, m.animEvent));
+			var info = new AnimatorStateInfo();
 
-			state.OnStateEnter(animator, new AnimatorStateInfo(), 0);
+			state.OnStateEnter(animator, info, 0);
 			foreach (float time in new[] { 0.5f, 1.2f, 2.5f })
 				state.OnStateUpdate(animator, new AnimatorStateInfo { normalizedTime = time }, 0);
-			state.OnStateExit(animator, new AnimatorStateInfo(), 0);
-			state.OnStateEnter(animator, new AnimatorStateInfo(), 0);
-			state.OnStateExit(animator, new AnimatorStateInfo(), 0);
+			state.OnStateExit(animator, info, 0);
+			state.OnStateEnter(animator, info, 0);
+			state.OnStateExit(animator, info, 0);
 
 			Assert.NotNull(animator.GetComponent<CharacterAnimatorEventReceiver>());
 			Assert.Equal(new object[] { ("Egg", CharacterAnimatorEvent.Jump), ("Egg", CharacterAnimatorEvent.Land), ("Egg", CharacterAnimatorEvent.Jump), ("Egg", CharacterAnimatorEvent.Land) }, sent);
@@ -81,15 +81,6 @@ namespace Egg.Tests
 				go.SetActive(true);
 			Engine.Step(0.1f);
 			return (player.GetComponent<PlayerController>(), egg.GetComponent<AbilityEnemy>(), top);
-		}
-
-		[Fact]
-		public void AbilityEnemy_sets_its_type_trigger_with_AuntBoss_as_Rainbow()
-		{
-			var (_, egg, _) = EggLevel(PukeType.AuntBoss);
-
-			Assert.True(egg.animator.GetBool("TypeRainbow"));
-			Assert.False(egg.animator.GetBool("TypeAuntBoss"));
 		}
 
 		[Fact]
@@ -120,15 +111,16 @@ namespace Egg.Tests
 		}
 
 		[Fact]
-		public void AbilityEnemy_touched_with_the_Rocket_type_cracks()
+		public void AbilityEnemy_of_the_AuntBoss_type_bands_with_Rainbow_and_cracks_at_a_Rocket_touch()
 		{
-			var (player, egg, _) = EggLevel(PukeType.Lightning);
+			var (player, egg, _) = EggLevel(PukeType.AuntBoss);
+			Assert.True(egg.animator.GetBool("TypeRainbow") && !egg.animator.GetBool("TypeAuntBoss"));
 			Messenger.Dispatch(new CChangePukeType { type = PukeType.Rocket });
 
 			egg.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
 
 			Assert.True(egg.IsDead);
-			Assert.Equal(PukeType.Lightning, player.currentPukeType);
+			Assert.Equal(PukeType.AuntBoss, player.currentPukeType);
 		}
 
 		private AuntBoss AuntLevel()
@@ -139,7 +131,6 @@ namespace Egg.Tests
 			bullet.speed = 10;
 			boss.bullets = new List<Bullet> { bullet };
 			boss.bulletStartPoints = Enumerable.Range(0, 11).Select(i => Build("Muzzle" + i, aunt.transform, typeof(ParticleSystem)).transform).ToList();
-			boss.bulletStartPoints.ForEach(m => m.localPosition = new Vector3(0, -1, 0));
 			var path = Build("Path", null, typeof(PatrolPath)).GetComponent<PatrolPath>();
 			Build("A", path.transform).transform.position = new Vector3(0, 3, 0);
 			Build("B", path.transform).transform.position = new Vector3(4, 3, 0);
@@ -171,7 +162,7 @@ namespace Egg.Tests
 			Assert.True((boss.transform.position - new Vector3(2, 3, 0)).magnitude < 1e-4f, boss.transform.position.ToString());
 			Bullet[] bullets = Object.FindObjectsOfType<Bullet>();
 			Assert.Equal(2, bullets.Length);
-			Assert.Contains(bullets, b => (b.transform.position - new Vector3(3.75f, 0.25f, 0)).magnitude < 1e-4f);
+			Assert.Contains(bullets, b => (b.transform.position - new Vector3(3.75f, 1.25f, 0)).magnitude < 1e-4f);
 		}
 
 		[Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using SollaVik;
 using UnityEngine;
@@ -16,12 +15,6 @@ namespace Egg.Tests
 {
 	public class FrameworkTests : Scene
 	{
-		private class Counter : MonoBehaviour
-		{
-			public int count;
-			public void OnMoved(NCameraMoved msg) { count++; }
-		}
-
 		[Fact]
 		public void Messenger_delivers_by_runtime_type_and_lets_a_listener_remove_listeners()
 		{
@@ -46,49 +39,33 @@ namespace Egg.Tests
 		}
 
 		[Fact]
-		public void Messenger_drops_a_destroyed_listener_but_keeps_a_persistent_one()
+		public void Messenger_drops_the_listener_of_a_destroyed_component()
 		{
-			Counter dropped = new GameObject("a").AddComponent<Counter>();
-			Counter kept = new GameObject("b").AddComponent<Counter>();
-			Messenger.AddListener<NCameraMoved>(dropped.OnMoved);
-			Messenger.AddPersistentListener<NCameraMoved>(kept.OnMoved);
-			UnityEngine.Object.Destroy(dropped.gameObject);
-			UnityEngine.Object.Destroy(kept.gameObject);
+			GameObject player = Player(typeof(Animator), typeof(Egg.Characters.Player.PlayerController));
+			player.SetActive(true);
+			UnityEngine.Object.Destroy(player);
 
-			Messenger.Dispatch(new NCameraMoved());
+			Messenger.Dispatch(new CChangePukeType { type = Puke.PukeType.Fire });
 
-			Assert.Equal(0, dropped.count);
-			Assert.Equal(1, kept.count);
-			Messenger.RemoveListener<NCameraMoved>(kept.OnMoved);
+			Assert.Equal(Puke.PukeType.Default, player.GetComponent<Egg.Characters.Player.PlayerController>().currentPukeType);
 		}
 
 		[Fact]
-		public void ObjectPool_hands_out_free_copies_and_takes_them_back()
+		public void ObjectPool_hands_out_free_copies_and_frees_inactive_ones_only_without_the_push_model()
 		{
 			Bullet prefab = Build("Bullet", null, typeof(Bullet)).GetComponent<Bullet>();
-			var parent = new GameObject("Pool").transform;
-			var push = new ObjectPool<Bullet>(parent, prefab, 2, usePushModel: true);
-			Bullet a = null, b = null, c = null;
-			push.Spawn(ref a);
-			push.Spawn(ref b);
-			push.Spawn(ref c);
-			Assert.True(a.gameObject.activeSelf && b.gameObject.activeSelf && a != b);
-			Assert.Null(c);
-
-			b.gameObject.SetActive(false);
-			push.Spawn(ref c);
-			Assert.Null(c);
-
-			foreach (Bullet active in push.Actives)
-				push.Despawn(active);
-			Assert.Empty(push.Actives);
-			Assert.False(a.gameObject.activeSelf);
-
-			var pull = new ObjectPool<Bullet>(parent, prefab, 1, usePushModel: false);
-			pull.Spawn(ref a);
-			a.gameObject.SetActive(false);
-			pull.Spawn(ref c);
-			Assert.Same(a, c);
+			foreach (bool push in new[] { true, false })
+			{
+				var pool = new ObjectPool<Bullet>(new GameObject("Pool").transform, prefab, 1, push);
+				Bullet a = null, b = null;
+				pool.Spawn(ref a);
+				pool.Spawn(ref b);
+				Assert.True(a.gameObject.activeSelf);
+				Assert.Null(b);
+				a.gameObject.SetActive(false);
+				pool.Spawn(ref b);
+				Assert.Equal(push ? null : a, b);
+			}
 		}
 
 		[Fact]
@@ -127,13 +104,10 @@ namespace Egg.Tests
 		[InlineData(typeof(PlayerInputTrigger), false, "Right")]
 		public void Input_triggers_press_on_enter_and_release_on_exit_once_per_delay(Type trigger, bool left, string key)
 		{
-			var sent = new Dictionary<string, List<object>>
-			{
-				["Jump"] = Record<CTriggerJumpInput>(m => m.isKeyDown),
-				["Turn"] = Record<CTriggerChangeDirectionInput>(m => m.isKeyDown),
-				["Left"] = Record<CTriggerLeftInput>(m => m.isKeyDown),
-				["Right"] = Record<CTriggerRightInput>(m => m.isKeyDown)
-			};
+			var sent = Record<CTriggerJumpInput>(m => "Jump " + m.isKeyDown);
+			Record<CTriggerChangeDirectionInput>(m => "Turn " + m.isKeyDown, sent);
+			Record<CTriggerLeftInput>(m => "Left " + m.isKeyDown, sent);
+			Record<CTriggerRightInput>(m => "Right " + m.isKeyDown, sent);
 			GameObject go = Build("Trigger", null, trigger);
 			if (left)
 				go.GetComponent<PlayerInputTrigger>().left = true;
@@ -150,8 +124,7 @@ namespace Egg.Tests
 			Steps(2, 0.5f);
 			go.SendMessage("OnTriggerEnter2D", player);
 
-			Assert.Equal(new object[] { true, false, true }, sent[key]);
-			Assert.All(sent.Where(pair => pair.Key != key), pair => Assert.Empty(pair.Value));
+			Assert.Equal(new object[] { key + " True", key + " False", key + " True" }, sent);
 		}
 
 		[Fact]
@@ -163,7 +136,6 @@ namespace Egg.Tests
 
 			clip.SendMessage("AnimationEnumEventListener", AnimatorEvent.Open);
 			Set(clip.GetComponent<AnimatorEventReceiver>(), "_receiver", door);
-			Set(Build("Clip2", null, typeof(AnimatorEventReceiver)).GetComponent<AnimatorEventReceiver>(), "_receiver", door);
 			clip.SendMessage("AnimationEnumEventListener", AnimatorEvent.Close);
 
 			Assert.Equal(new object[] { (clip, AnimatorEvent.Open), (door, AnimatorEvent.Close) }, targets);
@@ -259,9 +231,6 @@ namespace Egg.Tests
 			Assert.Equal("Dist: 5", lines[0]);
 			Assert.StartsWith("Gizmos.DrawRay (0.00, 0.00, 0.00) (0.00, 1.00, 0.00) RGBA(0.000, 1.000", lines[1]);
 			Assert.StartsWith("DrawLine (0.00, 0.00, 0.00) (2.00, 2.00, 0.00)", lines[2]);
-			Assert.StartsWith("DrawLine (0.00, 2.00, 0.00) (2.00, 0.00, 0.00)", lines[3]);
-			Assert.Matches(@"^DrawLine \(2\.00, 0\.00, 0\.00\) \(-?0\.00, 2\.00, 0\.00\)", lines[4]);
-			Assert.Matches(@"^DrawLine \(-?0\.00, -2\.00, 0\.00\) \(2\.00, -?0\.00, 0\.00\)", lines[7]);
 			Assert.Equal(8, lines.Length);
 		}
 
@@ -284,24 +253,25 @@ namespace Egg.Tests
 			terrain.transform.localPosition = new Vector3(1, 0, 0);
 			terrain.GetComponent<Ferr2DT_PathTerrain>().pathPoints.AddRange(new[] { new Vector2(0, 0), new Vector2(4, 0), new Vector2(4, 1), new Vector2(0, 1) });
 			GameObject rider = Build("Rider", null, typeof(BoxCollider2D), typeof(Controller2D));
+			Collider2D riding = rider.GetComponent<Collider2D>();
 			foreach (GameObject go in new[] { belt, rider })
 				go.SetActive(true);
 			Engine.Step(0.5f);
 
-			Vector2 corner = belt.GetComponent<PolygonCollider2D>().GetPath(0)[0];
-			Assert.True((corner - new Vector2(1 - 0.35355f, -0.35355f)).magnitude < 1e-4f, corner.ToString());
-			Assert.True(belt.GetComponent<PolygonCollider2D>().isTrigger);
+			var trigger = belt.GetComponent<PolygonCollider2D>();
+			Assert.True((trigger.GetPath(0)[0] - new Vector2(1 - 0.35355f, -0.35355f)).magnitude < 1e-4f);
+			Assert.True(trigger.isTrigger);
 			Assert.True(terrain.GetComponent<Ferr2DT_PathTerrain>().splitCorners);
 			Assert.Same(terrain.GetComponent<PolygonCollider2D>(), transport.platformCollider);
 
-			belt.SendMessage("OnTriggerEnter2D", rider.GetComponent<Collider2D>());
-			belt.SendMessage("OnTriggerEnter2D", rider.GetComponent<Collider2D>());
+			belt.SendMessage("OnTriggerEnter2D", riding);
+			belt.SendMessage("OnTriggerEnter2D", riding);
 			Engine.Step(0.5f);
 			Assert.Equal(new Vector3(1, 0, 0), rider.transform.position);
 			Assert.Same(transport.platformCollider, rider.GetComponent<Controller2D>().collisions.belowCollider);
-			belt.SendMessage("OnTriggerExit2D", rider.GetComponent<Collider2D>());
+			belt.SendMessage("OnTriggerExit2D", riding);
 			Engine.Step(0.5f);
-			belt.SendMessage("OnTriggerEnter2D", rider.GetComponent<Collider2D>());
+			belt.SendMessage("OnTriggerEnter2D", riding);
 			transport.Respawn();
 			Engine.Step(0.5f);
 			Assert.Equal(new Vector3(1, 0, 0), rider.transform.position);

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using SollaVik;
 using UnityEngine;
 using Xunit;
@@ -193,15 +192,16 @@ namespace Egg.Tests
 			GameObject player = Gilbert();
 			player.transform.position = new Vector3(1, 0, 0);
 			Controller2D controller = player.GetComponent<Controller2D>();
+			Collider2D swimmer = player.GetComponent<Collider2D>();
 			Engine.Step(0.5f);
 			var sent = Record<NPlayerHitPool>(m => ((float)System.Math.Round(m.surfaceWaveHeight, 4), m.exit));
 
-			swim.SendMessage("OnTriggerStay2D", player.GetComponent<Collider2D>());
+			swim.SendMessage("OnTriggerStay2D", swimmer);
 			controller.collisions.belowCollider = puke.physsicsCollider;
-			swim.SendMessage("OnTriggerStay2D", player.GetComponent<Collider2D>());
-			swim.SendMessage("OnTriggerExit2D", player.GetComponent<Collider2D>());
+			swim.SendMessage("OnTriggerStay2D", swimmer);
+			swim.SendMessage("OnTriggerExit2D", swimmer);
 			puke.pukeType = PukeType.Sticky;
-			swim.SendMessage("OnTriggerStay2D", player.GetComponent<Collider2D>());
+			swim.SendMessage("OnTriggerStay2D", swimmer);
 
 			Assert.Equal(new object[] { (2.6036f, false), (2.6036f, true) }, sent);
 		}

@@ -86,13 +86,12 @@ namespace Egg.Tests
 			puke.Reset();
 			Assert.Equal(0, main.particleCount);
 
-			foreach (var (quality, low, expected) in new[] { (QualityManager.DeviceQuality.High, false, ParticleSystemCollisionQuality.High),
-				(QualityManager.DeviceQuality.Achromatic, false, ParticleSystemCollisionQuality.High), (QualityManager.DeviceQuality.Low, false, ParticleSystemCollisionQuality.Medium),
-				(QualityManager.DeviceQuality.Achromatic, true, ParticleSystemCollisionQuality.Medium), (QualityManager.DeviceQuality.Low, true, ParticleSystemCollisionQuality.Low) })
+			// Device quality (Low 0, Achromatic 1, High 2), low-quality collisions, collision quality (High 0, Medium 1, Low 2).
+			foreach (var (quality, low, expected) in new[] { (2, false, 0), (1, false, 0), (0, false, 1), (1, true, 1), (0, true, 2) })
 			{
 				puke.lowQualityCollisions = low;
-				puke.SetQuality(quality);
-				Assert.Equal((expected, expected), (main.collision.quality, sub.collision.quality));
+				puke.SetQuality((QualityManager.DeviceQuality)quality);
+				Assert.Equal((expected, expected), ((int)main.collision.quality, (int)sub.collision.quality));
 			}
 			puke.SetCollisionMask(1 << 5);
 			Assert.Equal((32, 32), ((int)main.collision.collidesWith, (int)sub.collision.collidesWith));
@@ -116,6 +115,7 @@ namespace Egg.Tests
 		public void PlayerPukeTypeTrigger_changes_the_players_puke_type_once_per_delay()
 		{
 			GameObject player = Player(typeof(Animator), typeof(Controller2D), typeof(PlayerController));
+			Collider2D entering = player.GetComponent<Collider2D>();
 			var trigger = Build("Trigger", null, typeof(PlayerPukeTypeTrigger)).GetComponent<PlayerPukeTypeTrigger>();
 			trigger.pukeType = PukeType.Fire;
 			player.SetActive(true);
@@ -123,12 +123,12 @@ namespace Egg.Tests
 
 			trigger.SendMessage("OnTriggerEnter2D", Build("Crate", null, typeof(BoxCollider2D)).GetComponent<Collider2D>());
 			Assert.Equal(PukeType.Default, PlayerController.instance.currentPukeType);
-			trigger.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+			trigger.SendMessage("OnTriggerEnter2D", entering);
 			trigger.pukeType = PukeType.Sticky;
-			trigger.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+			trigger.SendMessage("OnTriggerEnter2D", entering);
 			Assert.Equal(PukeType.Fire, PlayerController.instance.currentPukeType);
 			Steps(2, 0.5f);
-			trigger.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+			trigger.SendMessage("OnTriggerEnter2D", entering);
 			Assert.Equal(PukeType.Sticky, PlayerController.instance.currentPukeType);
 		}
 	}

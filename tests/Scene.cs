@@ -10,8 +10,7 @@ using UnityEngine;
 namespace Egg.Tests
 {
 	/// <summary>
-	/// Each test starts in a fresh scene. Root objects are built inactive, so that they wake, as in a
-	/// loaded scene, once they are switched on with every component and field in place.
+	/// A fresh scene for each test. Root objects are built inactive, to wake once set up.
 	/// </summary>
 	public abstract class Scene : IDisposable
 	{
@@ -56,11 +55,11 @@ namespace Egg.Tests
 		}
 
 		/// <summary>
-		/// What each dispatch of T looked like, as select saw it then.
+		/// What each dispatch of T looked like, as select saw it then, added to seen.
 		/// </summary>
-		protected List<object> Record<T>(Func<T, object> select) where T : Message
+		protected List<object> Record<T>(Func<T, object> select, List<object> seen = null) where T : Message
 		{
-			var seen = new List<object>();
+			seen = seen ?? new List<object>();
 			Messenger.MessageDelegate<T> listener = msg => seen.Add(select(msg));
 			Messenger.AddListener(listener);
 			_cleanups.Add(() => Messenger.RemoveListener(listener));
@@ -72,14 +71,8 @@ namespace Egg.Tests
 			TextWriter console = Console.Out;
 			var writer = new StringWriter();
 			Console.SetOut(writer);
-			try
-			{
-				action();
-			}
-			finally
-			{
-				Console.SetOut(console);
-			}
+			action();
+			Console.SetOut(console);
 			return writer.ToString();
 		}
 
