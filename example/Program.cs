@@ -18,21 +18,21 @@ public static class Program
 		var manager = new GameObject("GameManager").AddComponent<GameManager>();
 		manager.levelID = "Level1";
 
-		GameObject player = Build("Gilbert", null, typeof(Animator), typeof(Controller2D), typeof(BoxCollider2D), typeof(PlayerController));
+		GameObject player = Engine.Build("Gilbert", null, typeof(Animator), typeof(Controller2D), typeof(BoxCollider2D), typeof(PlayerController));
 		player.tag = "Player";
 		var playerCollider = player.GetComponent<BoxCollider2D>();
 
-		GameObject pukeTrigger = Build("FirePukeTrigger", null, typeof(BoxCollider2D), typeof(PlayerPukeTypeTrigger));
+		GameObject pukeTrigger = Engine.Build("FirePukeTrigger", null, typeof(BoxCollider2D), typeof(PlayerPukeTypeTrigger));
 		pukeTrigger.GetComponent<PlayerPukeTypeTrigger>().pukeType = PukeType.Fire;
 
-		GameObject zone = Build("RespawnZone", null);
-		GameObject egg = Build("AbilityEgg", zone.transform, typeof(Animator), typeof(BoxCollider2D), typeof(AbilityEnemy));
+		GameObject zone = Engine.Build("RespawnZone", null);
+		GameObject egg = Engine.Build("AbilityEgg", zone.transform, typeof(Animator), typeof(BoxCollider2D), typeof(AbilityEnemy));
 		egg.transform.position = new Vector3(5, 0, 0);
 		var abilityEgg = egg.GetComponent<AbilityEnemy>();
 		abilityEgg.pukeTypeTarget = PukeType.Lightning;
-		GameObject eggTop = Build("Top", egg.transform, typeof(BoxCollider2D), typeof(AbilityKillCollider));
+		GameObject eggTop = Engine.Build("Top", egg.transform, typeof(BoxCollider2D), typeof(AbilityKillCollider));
 
-		GameObject respawner = Build("Respawner", null, typeof(Respawner));
+		GameObject respawner = Engine.Build("Respawner", null, typeof(Respawner));
 		respawner.GetComponent<Respawner>().respawnZoneParent = zone.transform;
 
 		Messenger.AddListener<NGameManagerLoaded>(m => Console.WriteLine("Game manager loaded level " + LoadManager.currentLevel.levelID));
@@ -64,20 +64,5 @@ public static class Program
 		Messenger.Dispatch(new CRestoreStartPositions());
 		Engine.Step(0.1f);
 		Console.WriteLine("Egg dead: " + abilityEgg.IsDead + ", its collider enabled: " + egg.GetComponent<BoxCollider2D>().enabled);
-	}
-
-	/// <summary>
-	/// An object with the components, inactive at the root, so each wakes when the level is switched
-	/// on.
-	/// </summary>
-	private static GameObject Build(string name, Transform parent, params Type[] components)
-	{
-		var go = new GameObject(name);
-		go.SetActive(false);
-		go.transform.parent = parent;
-		foreach (Type type in components)
-			typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
-		go.SetActive(parent != null);
-		return go;
-	}
+	
 }

@@ -10,7 +10,7 @@ using UnityEngine;
 namespace Egg.Tests
 {
 	/// <summary>
-	/// A fresh scene for each test. Root objects are built inactive, to wake once set up.
+	/// A fresh scene for each test.
 	/// </summary>
 	public abstract class Scene : IDisposable
 	{
@@ -29,13 +29,7 @@ namespace Egg.Tests
 
 		protected static GameObject Build(string name, Transform parent, params Type[] components)
 		{
-			var go = new GameObject(name);
-			go.SetActive(false);
-			go.transform.parent = parent;
-			foreach (Type type in components)
-				typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(go, null);
-			go.SetActive(parent != null);
-			return go;
+			return Engine.Build(name, parent, components);
 		}
 
 		protected static GameObject Player(params Type[] components)

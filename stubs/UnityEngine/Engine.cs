@@ -49,6 +49,21 @@ namespace UnityEngine
 		}
 
 		/// <summary>
+		/// An object with the components, as a scene holds it: inactive at the root, so that every
+		/// component wakes once its root is switched on, with its fields in place.
+		/// </summary>
+		public static GameObject Build(string name, Transform parent, params System.Type[] components)
+		{
+			var go = new GameObject(name);
+			go.SetActive(false);
+			go.transform.parent = parent;
+			foreach (System.Type type in components)
+				go.Add((Component)System.Activator.CreateInstance(type));
+			go.SetActive(parent != null);
+			return go;
+		}
+
+		/// <summary>
 		/// Hands a particle system its collision events with another object and sends
 		/// OnParticleCollision to the system's object.
 		/// </summary>
