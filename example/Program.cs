@@ -64,5 +64,5 @@ public static class Program
 		Messenger.Dispatch(new CRestoreStartPositions());
 		Engine.Step(0.1f);
 		Console.WriteLine("Egg dead: " + abilityEgg.IsDead + ", its collider enabled: " + egg.GetComponent<BoxCollider2D>().enabled);
-	
+	}
 }
