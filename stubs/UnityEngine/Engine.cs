@@ -30,9 +30,13 @@ namespace UnityEngine
 				if (b._started && b.isActiveAndEnabled)
 					b.Call("Update");
 			foreach (MonoBehaviour b in Live())
-				if (!b._destroyed && b.gameObject.activeInHierarchy)
-					foreach (Coroutine c in b._coroutines.ToArray())
-						c.Step();
+			{
+				if (!b.gameObject.activeInHierarchy)
+					continue;
+				foreach (Coroutine c in b._coroutines.ToArray())
+					c.Step();
+				b._coroutines.RemoveAll(c => c.done);
+			}
 			foreach (MonoBehaviour b in Live())
 				if (b._started && b.isActiveAndEnabled)
 					b.Call("LateUpdate");
