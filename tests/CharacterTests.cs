@@ -150,7 +150,7 @@ namespace Egg.Tests
 		}
 
 		[Fact]
-		public void AuntBoss_fires_its_pattern_rows_and_flies_to_then_along_its_path()
+		public void AuntBoss_fires_its_pattern_rows_past_its_pools_and_flies_to_then_along_its_path()
 		{
 			AuntBoss boss = AuntLevel();
 			var fired = Record<AAuntBulletFire>(m => m.muzzle.name);
@@ -163,6 +163,8 @@ namespace Egg.Tests
 			Bullet[] bullets = Object.FindObjectsOfType<Bullet>();
 			Assert.Equal(2, bullets.Length);
 			Assert.Contains(bullets, b => (b.transform.position - new Vector3(3.75f, 1.25f, 0)).magnitude < 1e-4f);
+			Steps(220, 0.125f);
+			Assert.Equal(112, fired.Count);
 		}
 
 		[Fact]
@@ -196,7 +198,7 @@ namespace Egg.Tests
 		}
 
 		[Fact]
-		public void AuntBoss_raised_shield_plays_revenge_and_a_player_death_stops_it()
+		public void AuntBoss_raised_shield_plays_revenge_and_its_bullet_on_the_player_stops_it()
 		{
 			AuntBoss boss = AuntLevel();
 			Steps(2, 0.125f);
@@ -207,7 +209,7 @@ namespace Egg.Tests
 			Steps(9, 0.125f);
 			Assert.Equal(new object[] { "Muzzle8", "Muzzle0" }, fired);
 
-			Messenger.Dispatch(new CTriggerPlayerDeath());
+			Object.FindObjectsOfType<Bullet>()[0].SendMessage("OnTriggerEnter2D", Player().GetComponent<Collider2D>());
 			Steps(4, 0.125f);
 			Assert.Empty(Object.FindObjectsOfType<Bullet>());
 			Assert.False(boss.enabled);
