@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SollaVik;
 using UnityEngine;
-using UnityEngine.Events;
 using Xunit;
 using Egg.AnimatorUtilities;
 using Egg.Characters.Objects;
@@ -153,11 +152,9 @@ namespace Egg.Tests
 			trigger.Circles = Build("Circles", secret.transform);
 			trigger.Sparcles = Build("Sparcles", secret.transform);
 			int entered = 0, respawned = 0;
-			trigger.OnPlayerEnter = new UnityEvent();
 			trigger.OnPlayerEnter.AddListener(() => entered++);
-			trigger.OnRespawn = new UnityEvent();
 			trigger.OnRespawn.AddListener(() => respawned++);
-			GameObject sparks = Build("Sparks", zone.transform, typeof(ParticleSystem), typeof(ParticleSystemTrigger));
+			GameObject sparks = Build("Sparks", zone.transform, typeof(ParticleSystemTrigger));
 			GameObject respawner = Build("Respawner", null, typeof(Respawner));
 			respawner.GetComponent<Respawner>().respawnZoneParent = zone.transform;
 			foreach (GameObject go in new[] { zone, respawner })
@@ -245,7 +242,7 @@ namespace Egg.Tests
 		[Fact]
 		public void TransportBelt_carries_the_riders_inside_its_extruded_terrain()
 		{
-			GameObject belt = Build("Belt", null, typeof(PolygonCollider2D), typeof(TransportBelt));
+			GameObject belt = Build("Belt", null, typeof(TransportBelt));
 			belt.transform.position = new Vector3(10, 0, 0);
 			var transport = belt.GetComponent<TransportBelt>();
 			transport.passengerMovement = new Vector2(2, 0);
@@ -276,7 +273,7 @@ namespace Egg.Tests
 			Engine.Step(0.5f);
 			Assert.Equal(new Vector3(1, 0, 0), rider.transform.position);
 
-			GameObject bare = Build("Bare", null, typeof(PolygonCollider2D), typeof(TransportBelt));
+			GameObject bare = Build("Bare", null, typeof(TransportBelt));
 			bare.SetActive(true);
 			Assert.Contains("Unable to autoGenerate passengerTrigger (Bare)", Output(() => Engine.Step(0.1f)));
 		}
@@ -334,7 +331,7 @@ namespace Egg.Tests
 		[Fact]
 		public void MeshRendererSortingLayer_sets_the_renderer_on_awake()
 		{
-			GameObject go = Build("Sign", null, typeof(MeshRenderer), typeof(MeshRendererSortingLayer));
+			GameObject go = Build("Sign", null, typeof(MeshRendererSortingLayer));
 			go.GetComponent<MeshRendererSortingLayer>().sortingLayer = "Foreground";
 			go.GetComponent<MeshRendererSortingLayer>().orderInLayer = 3;
 

@@ -29,7 +29,7 @@ namespace Egg.Tests
 		{
 			GameObject player = Gilbert();
 			player.transform.position = new Vector3(5, 0, 0);
-			GameObject body = Build("Body", player.transform, typeof(BoxCollider2D), typeof(BodyCollider));
+			GameObject body = Build("Body", player.transform, typeof(BodyCollider));
 			body.tag = "Player";
 			GameObject chicken = Build("Chicken", null, typeof(MegaChickenBossChase), typeof(MegaChickenBossCollider));
 			var chase = chicken.GetComponent<MegaChickenBossChase>();
@@ -77,7 +77,7 @@ namespace Egg.Tests
 			score.SetActive(false);
 			ui.SetActive(true);
 			PlayerController player = Gilbert().GetComponent<PlayerController>();
-			GameObject end = Build("End", null, typeof(BoxCollider2D), typeof(ChickenLegsBossLevelComplete));
+			GameObject end = Build("End", null, typeof(ChickenLegsBossLevelComplete));
 			Animator chicken = end.GetComponent<ChickenLegsBossLevelComplete>().chickenAss = Build("Chicken", end.transform, typeof(Animator)).GetComponent<Animator>();
 			end.SetActive(true);
 

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: only what the game's scripts call. Not Unity itself.
-// The attributes are plain markers for the editor; nothing reads them here.
+// The attributes are plain markers for the editor; only the engine side reads RequireComponent and
+// SerializeField, when it adds a component.
 using System;
 
 namespace UnityEngine
@@ -15,7 +16,9 @@ namespace UnityEngine
 
 	public class RequireComponent : Attribute
 	{
-		public RequireComponent(Type type) { }
+		public readonly Type type;
+
+		public RequireComponent(Type type) { this.type = type; }
 	}
 
 	public class ExecuteInEditMode : Attribute { }

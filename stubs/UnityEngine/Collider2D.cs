@@ -6,7 +6,7 @@ namespace UnityEngine
 	/// <summary>
 	/// No physics runs: contacts are what the engine side reports.
 	/// </summary>
-	public class Collider2D : Behaviour
+	public abstract class Collider2D : Behaviour
 	{
 		public bool isTrigger;
 	}

@@ -62,7 +62,7 @@ namespace UnityEngine
 			go.SetActive(false);
 			go.transform.parent = parent;
 			foreach (System.Type type in components)
-				go.Add((Component)System.Activator.CreateInstance(type));
+				go.Add(type);
 			go.SetActive(parent != null);
 			return go;
 		}

@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine: only what the game's scripts call. Not Unity itself.
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -47,14 +49,7 @@ namespace UnityEngine
 			}
 		}
 
-		public T AddComponent<T>() where T : Component
-		{
-			T component = System.Activator.CreateInstance<T>();
-			Add(component);
-			if (activeInHierarchy)
-				component.Wake();
-			return component;
-		}
+		public T AddComponent<T>() where T : Component { return (T)Add(typeof(T)); }
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 
@@ -94,6 +89,26 @@ namespace UnityEngine
 			foreach (Transform child in transform.children.ToArray())
 				foreach (GameObject go in child.gameObject.Tree())
 					yield return go;
+		}
+
+		/// <summary>
+		/// Adds a new component of the type, after each component it requires that the object lacks,
+		/// with an empty event in each serialized UnityEvent field left null; it wakes when the object
+		/// is active.
+		/// </summary>
+		internal Component Add(Type type)
+		{
+			foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
+				if (!require.type.IsAbstract && !components.Any(require.type.IsInstanceOfType))
+					Add(require.type);
+			var component = (Component)Activator.CreateInstance(type);
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				if (field.FieldType == typeof(Events.UnityEvent) && (field.IsPublic || field.IsDefined(typeof(SerializeField))) && field.GetValue(component) == null)
+					field.SetValue(component, new Events.UnityEvent());
+			Add(component);
+			if (activeInHierarchy)
+				component.Wake();
+			return component;
 		}
 
 		internal void Add(Component component)
