@@ -27,6 +27,8 @@ public class RainbowParticles : MonoBehaviour
 
 		_particles = new ParticleSystem.Particle[_ps.particleCount];
 		_particleCount = _ps.GetParticles(_particles);
+		if (particleGroup.Length < _particleCount)
+			particleGroup = new ParticleSystem.Particle[_particleCount];
 		
 		for (int i = 0; i < _particleCount; i++)
 		{
@@ -81,8 +83,8 @@ public class RainbowParticles : MonoBehaviour
 			
 			
 			// Offset relative to the group's spread gives the hue, wrapped by % 1. A t of 3,
-			// spread 6 and offset 0.2 give hue 0.7.
-			p1.startColor = Color.HSVToRGB((t/(highestVal-lowestVal) + ColorOffsett) % 1,1,1);
+			// spread 6 and offset 0.2 give hue 0.7. A group with no spread takes the offset alone.
+			p1.startColor = Color.HSVToRGB(((highestVal > lowestVal ? t/(highestVal-lowestVal) : 0) + ColorOffsett) % 1,1,1);
 			
 			_particles[i] = p1;
 		}

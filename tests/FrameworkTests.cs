@@ -378,6 +378,11 @@ namespace Egg.Tests
 			var particles = new ParticleSystem.Particle[3];
 			system.GetParticles(particles);
 			Assert.Equal(new[] { Color.HSVToRGB(-2.5f / 3 / 1.5f + 0.7f, 1, 1).ToString(), Color.HSVToRGB(0.5f / 3 / 1.5f + 0.7f, 1, 1).ToString(), Color.HSVToRGB((2f / 3 / 1.5f + 0.7f) % 1, 1, 1).ToString() }, particles.Select(p => p.startColor.ToString()));
+
+			system.SetParticles(Enumerable.Repeat(Particle(0, 0), 501).ToArray(), 501);
+			Output(() => Engine.Step(0.1f));
+			system.GetParticles(particles);
+			Assert.Equal(Color.HSVToRGB(0.7f, 1, 1).ToString(), particles[0].startColor.ToString());
 		}
 
 		private static ParticleSystem.Particle Particle(float x, float y, float velocityY = 0)

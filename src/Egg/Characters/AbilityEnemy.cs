@@ -58,8 +58,6 @@ namespace Egg.Characters
             string triggerTarget = pukeTypeTarget.ToString();
             if (pukeTypeTarget == PukeType.AuntBoss)
             {
-                // Only Initialise maps AuntBoss to Rainbow. OnEnable and Respawn build the trigger
-                // from pukeTypeTarget as it stands.
                 triggerTarget = PukeType.Rainbow.ToString();  //bands together with Rainbow
             }
             _animator.SetTrigger("Type" + triggerTarget);   //e.g. "TypeCling"
@@ -78,7 +76,7 @@ namespace Egg.Characters
             // The animator triggers are only set once Initialise has run.
             if (!_isInitialised)
                 return;
-            _animator.SetTrigger("Type" + pukeTypeTarget.ToString());   //e.g. "TypeCling"
+            _animator.SetTrigger("Type" + (pukeTypeTarget == PukeType.AuntBoss ? PukeType.Rainbow : pukeTypeTarget).ToString());   //e.g. "TypeCling"
         }
 
 		public override void Respawn (bool resetAnimator)
@@ -100,7 +98,7 @@ namespace Egg.Characters
 				if (_killCollider != null)
 					_killCollider.Respawn();
                 if (_animator.isInitialized)
-                    _animator.SetTrigger("Type" + pukeTypeTarget.ToString());   //e.g. "TypeCling"
+                    _animator.SetTrigger("Type" + (pukeTypeTarget == PukeType.AuntBoss ? PukeType.Rainbow : pukeTypeTarget).ToString());   //e.g. "TypeCling"
             }
         }
 
