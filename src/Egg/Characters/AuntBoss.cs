@@ -142,14 +142,14 @@ namespace Egg.Characters {
                 var line = lines[i];
                 if (line.Length == 9)
                     line = '*' + line + '*';
-                else if (line.Length != 11)
+                else if (line.Length != MuzzleCount)
                 {
                     if (!string.IsNullOrEmpty(line)) D.LogWarning("aunt sequence line '" + line + "' is wrong!");
                     continue;
                 }
 
-                int[] encodedLine = new int[11];
-                for(int j = 0; j < 11; j++)
+                int[] encodedLine = new int[MuzzleCount];
+                for(int j = 0; j < MuzzleCount; j++)
                 {
                     //*0123456789*
                     int value = line[j] - 48;
@@ -293,7 +293,7 @@ namespace Egg.Characters {
 
             int[] line = sequence._pattern[n];
             // Rows are always 11 wide, so bulletStartPoints needs at least MuzzleCount entries.
-            for (int i = 0; i < (int)MuzzleCount; i++)
+            for (int i = 0; i < MuzzleCount; i++)
             {
                 if (line[i] >= 0)
                 {
