@@ -48,7 +48,7 @@ namespace Egg.Characters {
         /// <summary>
         /// Row index into the current sequence's _pattern. Zeroed by ResetSequence.
         /// </summary>
-        int n;                          //the level in the current pattern
+        int patternRow;                 //the level in the current pattern
         float pathPosition;  //position along the movement path
         bool atPath;    //if the enemy has made its way to the movement path
 
@@ -291,7 +291,7 @@ namespace Egg.Characters {
             if (intervalTimer > 0)
                 return;
 
-            int[] line = sequence._pattern[n];
+            int[] line = sequence._pattern[patternRow];
             // Rows are always 11 wide, so bulletStartPoints needs at least MuzzleCount entries.
             for (int i = 0; i < MuzzleCount; i++)
             {
@@ -300,7 +300,7 @@ namespace Egg.Characters {
                     SpawnBullet(line[i], i);
                 }
             }
-            n = (n + 1) % sequence._pattern.Count;
+            patternRow = (patternRow + 1) % sequence._pattern.Count;
             // Adding rather than assigning keeps the overshoot, so firing stays on schedule. With
             // interval 0, one row fires every frame.
             intervalTimer += sequence.interval;
@@ -367,7 +367,7 @@ namespace Egg.Characters {
         private void ResetSequence()
         {
             intervalTimer = 0;
-            n = 0;
+            patternRow = 0;
             atPath = false;
             pathPosition = 0;
             _inRevenge = false;
