@@ -38,7 +38,7 @@ namespace Puke
 		public override void SetQuality(QualityManager.DeviceQuality dq)
 		{
 			// if device quality is below achromatic, use medium quality particle collisions.
-			var deviceQuality = dq >= QualityManager.DeviceQuality.Achromatic ? 
+			var collisionQuality = dq >= QualityManager.DeviceQuality.Achromatic ? 
 				ParticleSystemCollisionQuality.High :
 				ParticleSystemCollisionQuality.Medium;
 			
@@ -46,7 +46,7 @@ namespace Puke
 			// Low.
 			if (lowQualityCollisions)
 			{
-				deviceQuality++;
+				collisionQuality++;
 			}
 	
 			// set the collision quality on all attached particle systems
@@ -55,7 +55,7 @@ namespace Puke
 				// The module is a handle into the system, so setting it on this local copy
 				// applies.
 				var collision = systems[i].collision;
-				collision.quality = deviceQuality;
+				collision.quality = collisionQuality;
 			}
 		}
 
