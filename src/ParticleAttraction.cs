@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Pushes nearby particles apart and grows them by closeness.
+/// Pulls nearby particles together and grows them by closeness.
 /// </summary>
 [ExecuteInEditMode]
 public class ParticleAttraction : MonoBehaviour
