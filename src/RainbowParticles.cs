@@ -34,8 +34,6 @@ public class RainbowParticles : MonoBehaviour
 		{
 			ParticleSystem.Particle p1 = _particles[i];
 			
-			int iterationCount = _particleCount;
-			
 			int particleGroupCount = 0;
 			
 			Vector2 avgVelocity = Vector2.zero;
@@ -43,7 +41,7 @@ public class RainbowParticles : MonoBehaviour
 			
 			// The particle itself is within range at zero distance, so the group count is at least
 			// 1.
-			for (int j = 0; j < iterationCount; j ++) {				
+			for (int j = 0; j < _particleCount; j ++) {				
 				ParticleSystem.Particle p2 = _particles[j];
 
 				Vector2 diff = p2.position-p1.position;
