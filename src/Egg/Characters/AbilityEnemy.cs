@@ -40,6 +40,18 @@ namespace Egg.Characters
             }
         }
 
+        string triggerTarget
+        {
+            get
+            {
+                if (pukeTypeTarget == PukeType.AuntBoss)
+                {
+                    return PukeType.Rainbow.ToString();  //bands together with Rainbow
+                }
+                return pukeTypeTarget.ToString();
+            }
+        }
+
         protected override void Awake()
         {
             isPatrolling = false;
@@ -55,11 +67,6 @@ namespace Egg.Characters
         {
             base.Initialise();
 
-            string triggerTarget = pukeTypeTarget.ToString();
-            if (pukeTypeTarget == PukeType.AuntBoss)
-            {
-                triggerTarget = PukeType.Rainbow.ToString();  //bands together with Rainbow
-            }
             _animator.SetTrigger("Type" + triggerTarget);   //e.g. "TypeCling"
         }
 
@@ -76,7 +83,7 @@ namespace Egg.Characters
             // The animator triggers are only set once Initialise has run.
             if (!_isInitialised)
                 return;
-            _animator.SetTrigger("Type" + (pukeTypeTarget == PukeType.AuntBoss ? PukeType.Rainbow : pukeTypeTarget).ToString());   //e.g. "TypeCling"
+            _animator.SetTrigger("Type" + triggerTarget);   //e.g. "TypeCling"
         }
 
 		public override void Respawn (bool resetAnimator)
@@ -98,7 +105,7 @@ namespace Egg.Characters
 				if (_killCollider != null)
 					_killCollider.Respawn();
                 if (_animator.isInitialized)
-                    _animator.SetTrigger("Type" + (pukeTypeTarget == PukeType.AuntBoss ? PukeType.Rainbow : pukeTypeTarget).ToString());   //e.g. "TypeCling"
+                    _animator.SetTrigger("Type" + triggerTarget);   //e.g. "TypeCling"
             }
         }
 
